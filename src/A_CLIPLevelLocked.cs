@@ -1,0 +1,21 @@
+using UnityEngine;
+
+[RequireComponent (typeof(VolumeTween), typeof(TweenVolume))]
+public class A_CLIPLevelLocked : MonoBehaviour {
+	public static A_CLIPLevelLocked I = null;
+
+	[HideInInspector]
+	public VolumeTween VT;
+
+
+	void OnEnable() {
+		I = this;
+		DontDestroyOnLoad (this);
+
+		VT = GetComponent<VolumeTween>();
+	}
+
+	void Update () {
+		VT.Volume = PlayerPrefsX.GetBool("noaudio") ? 0 : 1;
+	}
+}

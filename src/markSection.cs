@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain data per section: the vectors start at zero, and intensity and lastIndex start at 0.
+/// </summary>
+[RequireComponent( typeof (MeshFilter))]
+[RequireComponent( typeof (MeshRenderer))]
+
+public class markSection
+{
+        public Vector3 pos = Vector3.zero;
+        public Vector3 normal = Vector3.zero;
+        public Vector4 tangent = Vector4.zero;
+        public Vector3 posl = Vector3.zero;
+        public Vector3 posr = Vector3.zero;
+       	public float intensity;
+   		public int lastIndex;
+}
