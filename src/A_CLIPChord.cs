@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[RequireComponent (typeof(VolumeTween), typeof(TweenVolume))]
+public class A_CLIPChord : MonoBehaviour {
+	public static A_CLIPChord I = null;
+
+	[HideInInspector]
+	public VolumeTween VT;
+
+
+	void OnEnable() {
+		I = this;
+
+		VT = GetComponent<VolumeTween>();
+	}
+
+	void Update () {
+		VT.Volume = PlayerPrefsX.GetBool("noaudio") ? 0 : 1;
+	}
+}
