@@ -313,12 +313,11 @@ public class GameManager : MonoBehaviour
 			c4BrakePower += 0.5f;
 			c4BrakePower = Mathf.Round(c4BrakePower * 10) / 10;
 			c4BrakePower = Mathf.Clamp(c4BrakePower, 1.0f, 3.5f);
-			// brakePower is still 0 at this point, so this error is always logged for car 3.
+			brakePower = c4BrakePower;
 			if(brakePower == 0f)
 			{
 				Debug.LogError("Brake Power Not Set!");
 			}
-			brakePower = c4BrakePower;
 			break;
 		}
 		

@@ -141,9 +141,7 @@ public class GarageManager : MonoBehaviour
 			epSlider.value  =  aPower == 3.5f ? 0.7f : epSlider.value;
 			epSlider.value  =  aPower == 4f ? 0.8f : epSlider.value;
 			epSlider.value  =  aPower == 4.5f ? 0.9f : epSlider.value;
-			// For car 0 the value 4.5 reaches the max display, although the upgrade clamp allows
-			// up to 5.0.
-			if(aPower == 4.5f)
+			if(aPower == 5f)
 			{
 				epSlider.value  =  1f;
 				epBuyButton.SetActive(false);
