@@ -123,6 +123,7 @@ public class VolumeTween : MonoBehaviour {
 	
 	private void StopIfRunning() {
 		if (_tv != null) {
+			_tv.enabled = false;
 		}
 	}
 }
