@@ -40,7 +40,7 @@ public class CameraCarSelect : MonoBehaviour {
 	}
 
 	public void TweenCamera(){
-
+		transform.LookAt(cars[index].position);
 	}
 
 	public void OnSelectCar(){
