@@ -5,7 +5,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Only holds settings in the inspector; no counting is done by the code shown.
+/// At start counts parentObject's children and, where nameChildren is set, names each one childName, numbered
+/// from 0 where numberNameChildren is set.
 /// </summary>
 [Serializable]
 public class CountChildren : MonoBehaviour
@@ -15,4 +16,16 @@ public class CountChildren : MonoBehaviour
     public bool nameChildren = false;
     public bool numberNameChildren = false;
     public string childName = string.Empty;
+
+    void Start()
+    {
+        totalChildren = parentObject.childCount;
+        if (nameChildren)
+        {
+            for (int i = 0; i < totalChildren; i++)
+            {
+                parentObject.GetChild(i).name = numberNameChildren ? childName + i : childName;
+            }
+        }
+    }
 }

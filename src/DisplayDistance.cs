@@ -6,9 +6,14 @@ using UnityEngine;
 public class DisplayDistance : MonoBehaviour
 {
     /// <summary>
-    /// Holds two transforms and a distance field; the shown code never computes it.
+    /// Holds two transforms and the distance between them, kept up to date every frame.
     /// </summary>
     public UnityEngine.Transform transformOne;
     public UnityEngine.Transform transformTwo;
     public double distance;
+
+    void Update()
+    {
+        distance = Vector3.Distance(transformOne.position, transformTwo.position);
+    }
 }

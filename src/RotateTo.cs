@@ -32,6 +32,6 @@ public class RotateTo : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		transform.LookAt(tType == TargetType.TRANSFORM ? tTarget.position : tPosition);
 	}
 }
