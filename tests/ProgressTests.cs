@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 
+// Job 1: progress and first launch.
 public class ProgressTests : SceneTest
 {
     [Fact]
@@ -17,5 +18,35 @@ public class ProgressTests : SceneTest
         GameManager later = new GameObject("GameManager").AddComponent<GameManager>();
         Assert.Equal(1200, later.GetTotalCash());
         Assert.Same(later, GameManager.I);
+    }
+
+    [Fact]
+    public void CashFloorsAtZeroAndAmmoStopsAtItsCap()
+    {
+        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
+        game.SetTotalCash(200);
+        game.SetTotalCash(-300);
+        Assert.Equal(0, game.GetTotalCash());
+
+        game.SetTotalCash(20000);
+        for (int i = 0; i < 33; i++) game.SetAmmoAmount();
+        Assert.Equal(99, game.GetAmmoAmount());
+        Assert.Equal(20000 - 33 * 300, game.GetTotalCash());
+        game.SetAmmoAmount();
+        int cashAtCap = game.GetTotalCash();
+        game.SetAmmoAmount();
+        Assert.Equal(99, game.GetAmmoAmount());
+        Assert.Equal(cashAtCap, game.GetTotalCash());
+    }
+
+    [Fact]
+    public void StartShowsAnInterstitialASecondLaterAsTheStoreAnswersUnpaid()
+    {
+        GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
+        game.SetRemoveAds(true);
+        Run(0.9f);
+        Assert.Equal(0, AdManager.Instance.interstitialsShown);
+        Run(0.2f);
+        Assert.Equal(1, AdManager.Instance.interstitialsShown);
     }
 }

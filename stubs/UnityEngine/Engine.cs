@@ -107,7 +107,7 @@ namespace UnityEngine
         private static void DestroyNow(Object obj)
         {
             GameObject go = obj as GameObject;
-            if (go == null)
+            if (ReferenceEquals(go, null))
             {
                 if (!(obj is Transform)) Remove((Component)obj);
                 return;
