@@ -91,7 +91,7 @@ namespace UnityEngine
             {
                 foreach (Type needed in require.types)
                 {
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+                    if (GetComponent(needed) == null) AddComponent(needed);
                 }
             }
             Component component = (Component)Activator.CreateInstance(type, true);
