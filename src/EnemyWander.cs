@@ -64,10 +64,10 @@ public class EnemyWander : MonoBehaviour
 		Vector2 temp = new Vector2(homeNode.transform.position.x, homeNode.transform.position.z) + 
 					   Random.insideUnitCircle * npc.wanderRadius;
 
-        // Only the latest search point is kept for each wanderer.
+        // Only the latest search point is kept for each wanderer; it goes at once, so the new point is not placed on it.
         if (wpGO != null)
         {
-            Destroy(wpGO);           
+            DestroyImmediate(wpGO);           
         }
 
 		wpGO = new GameObject(gameObject.name + " : SearchPoint");

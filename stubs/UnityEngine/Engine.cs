@@ -104,7 +104,7 @@ namespace UnityEngine
             }
         }
 
-        private static void DestroyNow(Object obj)
+        internal static void DestroyNow(Object obj)
         {
             GameObject go = obj as GameObject;
             if (ReferenceEquals(go, null))
