@@ -49,7 +49,7 @@ public class EnemyWander : MonoBehaviour
 				{
 					StartCoroutine("DelayAtTarget");
 				}
-				else
+				else if(!isInDelay)
 				{
 					InitializeHomeTarget();
 				}

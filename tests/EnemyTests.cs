@@ -115,6 +115,22 @@ public class EnemyTests : SceneTest
     }
 
     [Fact]
+    public void WanderIdlesItsDelayAtEachPointThenPicksTheNext()
+    {
+        Enemy enemy = Enemy(global::Enemy.BehaviorMove.WANDER, global::Enemy.BehaviorSense.NONE, global::Enemy.BehaviorAttack.NONE);
+        enemy.doesDelayAtPosition = true;
+        enemy.delayAtPositionTime = 1f;
+        Watch(enemy, 0.1f);
+        while (enemy.behavior != global::Enemy.BehaviorList.IDLE) Watch(enemy, 0.02f);
+        Vector3 point = enemy.agent.destination;
+        Watch(enemy, 0.9f);
+        Assert.Equal(global::Enemy.BehaviorList.IDLE, enemy.behavior);
+        Assert.Equal(point, enemy.agent.destination);
+        Watch(enemy, 0.2f);
+        Assert.NotEqual(point, enemy.agent.destination);
+    }
+
+    [Fact]
     public void ChaseRetreatGivesUpAfterItsTimeIdlesAndGoesBackToItsPatrol()
     {
         Enemy enemy = Enemy(global::Enemy.BehaviorMove.PATROL, global::Enemy.BehaviorSense.CHASE_RETREAT, global::Enemy.BehaviorAttack.NONE);
