@@ -75,7 +75,7 @@ public class VolumeTween : MonoBehaviour {
 		_tv.to = 0;
 		UITweener.Begin<TweenVolume>(gameObject, time);
 		
-		_audioSource.Play();
+		if (!_audioSource.isPlaying) _audioSource.Play();
 	}	
 	
 	// Fades out using the specified transition speed of seconds.
@@ -86,7 +86,7 @@ public class VolumeTween : MonoBehaviour {
 		_tv.to = 0;
 		UITweener.Begin<TweenVolume>(gameObject, time);
 		
-		_audioSource.Play();
+		if (!_audioSource.isPlaying) _audioSource.Play();
 	}	
 	
 	// Fades in using the specified transition speed of seconds.
@@ -101,10 +101,11 @@ public class VolumeTween : MonoBehaviour {
 		_audioSource.Play();
 	}
 
-	// Sets the volume to zero and then fades it back in.
+	// Sets the volume to zero and then fades it back in; a muted source stays silent.
 	public void FadeAudioOutIn() {
+		float volume = Volume;
 		SetVolume(0);
-		FadeAudioIn(TRANSITION_SPEED);
+		FadeAudioToVolume(volume > 0 ? 1 : 0, TRANSITION_SPEED);
 	}
 	
 	// Unmutes the audio.

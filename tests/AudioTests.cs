@@ -92,6 +92,9 @@ public class AudioTests : SceneTest
         Run(0.2f);
         Assert.Equal(0.7f, audio.Volume);
         Assert.True(audio.CheckPlayingAudio());
+        audio.FadeAudioOutIn();
+        Run(0.12f);
+        Assert.Equal(1f, audio.Volume);
     }
 
     [Fact]
