@@ -34,11 +34,12 @@ public class WayPointAI : MonoBehaviour {
         {
 
             float targetRotation = 0;
-            // World heading in radians, measured from +Z toward +X. A target straight ahead on +Z
+            // Heading in radians from the car's forward toward its right. A target straight ahead
             // gives 0.
-            targetRotation = -Mathf.Atan2(transform.position.z - targetPosition.z, transform.position.x - targetPosition.x) - Mathf.PI * 0.5f;
+            Vector3 localTarget = transform.InverseTransformPoint(targetPosition);
+            targetRotation = Mathf.Atan2(localTarget.x, localTarget.z);
             cControl.steerInput = targetRotation;
-            Debug.DrawRay(transform.position, new Vector3(Mathf.Sin(targetRotation), 0, Mathf.Cos(targetRotation)) * 20);
+            Debug.DrawRay(transform.position, transform.TransformDirection(new Vector3(Mathf.Sin(targetRotation), 0, Mathf.Cos(targetRotation))) * 20);
             change = false;
 
         }

@@ -77,10 +77,13 @@ public class DriverTests : SceneTest
         ai.transform.position = new Vector3(0, 0, 9.5f);
         Run(0.04f);
         Assert.Equal(1, ai.currentPoint);
-        Assert.Equal(-Mathf.Atan2(-0.5f, -10f) - Mathf.PI * 0.5f, car.steerInput, 4);
+        Assert.Equal(Mathf.Atan2(10f, 0.5f), car.steerInput, 4);
         ai.transform.position = second.transform.position;
         Run(0.02f);
         Assert.Equal(0, ai.currentPoint);
+        ai.transform.rotation = Quaternion.LookRotation(new Vector3(-1, 0, 0));
+        Run(0.02f);
+        Assert.Equal(0f, car.steerInput, 4);
     }
 
     [Fact]
