@@ -108,9 +108,10 @@ public class GarageManager : MonoBehaviour
 	public void ResetGameData()
 	{	
 		GameManager.I.InitializeDefaultVehicleData();
-		// Start is rerun to refresh every label and slider after the reset, but cycleCarCount is
-		// not reset, so the visible car may differ from the sliders, which show car 0.
+		// Start is rerun to refresh every label and slider after the reset, then car 0 is shown.
 		Start();
+		cycleCarCount = 0;
+		SelectCar();
 	}
 	
 	//******************************************************

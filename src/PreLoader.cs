@@ -50,11 +50,11 @@ public class PreLoader : MonoBehaviour {
 		progressBar.value = Application.GetStreamProgressForLevel("Urban_Scene_01");
 		progressPercent.text = perc.ToString();
 		
-		// Once this is reached, every later frame starts another WaitToLoad until the level
-		// changes.
+		// Once this is reached, WaitToLoad starts once and polling stops.
 		if(percentage >= 100)
 		{
 			StartCoroutine(WaitToLoad(0.5f));
+			enabled = false;
 		}
 	}
 	
