@@ -36,7 +36,7 @@ public class C_HUDVolumeOnOff : MonoBehaviour
     // shows.
     toggle = !toggle;
     // The button clip is faded in before the global enable or disable below runs.
-    AudioManager.I.FadeInAudios(new VolumeTween[] { A_CLIPButton.I.VT });
+    AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
     if(toggle) {
       OnVolumeOff();
     } else {

@@ -54,13 +54,13 @@ public class GarageManager : MonoBehaviour
 		
 		// Fades out race and stats music and starts menu music only if it is not already playing,
 		// so returning here does not restart it.
-		AudioManager.I.FadeOutAudios(new VolumeTween[1]{A_CLIPStats.I.VT});
-		AudioManager.I.FadeOutAudios(new VolumeTween[1]{A_CLIPLevel1.I.VT});
-		AudioManager.I.FadeOutAudios(new VolumeTween[1]{A_CLIPLevel2.I.VT});
-		AudioManager.I.FadeOutAudios(new VolumeTween[1]{A_CLIPLevel3.I.VT});
+		AudioManager.I.FadeOutAudios(A_CLIPStats.I.VT);
+		AudioManager.I.FadeOutAudios(A_CLIPLevel1.I.VT);
+		AudioManager.I.FadeOutAudios(A_CLIPLevel2.I.VT);
+		AudioManager.I.FadeOutAudios(A_CLIPLevel3.I.VT);
 		if(!A_CLIPMenu.I.VT.CheckPlayingAudio())
 		{
-			AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPMenu.I.VT});
+			AudioManager.I.FadeInAudios(A_CLIPMenu.I.VT);
 		}
 		
 		noCashPanel.SetActive(false);
@@ -237,7 +237,7 @@ public class GarageManager : MonoBehaviour
 	//******************************************************
 	public void OnOpenStore()
 	{
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		GameManager.I.LoadStore();
 	}
 
@@ -260,7 +260,7 @@ public class GarageManager : MonoBehaviour
 		{
 			cycleCarCount = 0;
 		}
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		SelectCar();
 	}
 	
@@ -364,12 +364,12 @@ public class GarageManager : MonoBehaviour
 	//******************************************************
 	public void OnSelectTrack()
 	{
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		GameManager.I.LoadTrackSelect();
 	}
 	public void OnSelectMenu()
 	{
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		GameManager.I.LoadMenu();
 	}
 	
@@ -382,7 +382,7 @@ public class GarageManager : MonoBehaviour
 		// SelectCar.
 		if(!GameManager.I.GetCarUnlocked(cycleCarCount))
 			return;
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		if(GameManager.I.GetTotalCash() < 300)
 		{
 			StartCoroutine(FlashNoCashArrows());
@@ -397,7 +397,7 @@ public class GarageManager : MonoBehaviour
 	{	
 		if(!GameManager.I.GetCarUnlocked(cycleCarCount))
 			return;
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		if(GameManager.I.GetTotalCash() < 300)
 		{
 			StartCoroutine(FlashNoCashArrows());
@@ -413,7 +413,7 @@ public class GarageManager : MonoBehaviour
 	{
 		if(!GameManager.I.GetCarUnlocked(cycleCarCount))
 			return;
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		if(GameManager.I.GetTotalCash() < 300)
 		{
 			StartCoroutine(FlashNoCashArrows());
@@ -441,7 +441,7 @@ public class GarageManager : MonoBehaviour
 	{	
 		if(GameManager.I.GetWeaponUnlocked())
 			return;
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		if(GameManager.I.GetTotalCash() < 5000)
 		{
 			StartCoroutine(FlashNoCashArrows());
@@ -462,7 +462,7 @@ public class GarageManager : MonoBehaviour
 		if(inTween)
 			return;
 		
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		// Compares the stored amount with 99, which matches ammoMaxAmount only while both stay 99.
 		if(GameManager.I.GetAmmoAmount() >= 99)
 		{
@@ -490,7 +490,7 @@ public class GarageManager : MonoBehaviour
 	//******************************************************	
 	public void PurchaseCar()
 	{
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		switch(cycleCarCount)
 		{
 		case 1://Pakas
@@ -555,7 +555,7 @@ public class GarageManager : MonoBehaviour
 	//******************************************************
 	public void OnSelectMoreGames()
 	{	
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		
 	    Application.OpenURL("https://play.google.com/store/apps/developer?id=CyreRex.com");
 	}

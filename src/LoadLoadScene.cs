@@ -24,7 +24,7 @@ public class LoadLoadScene : MonoBehaviour
 	//******************************************************
 	public void OnSelectMoreGames()
 	{
-		AudioManager.I.FadeInAudios(new VolumeTween[1]{A_CLIPButton.I.VT});
+		AudioManager.I.FadeInAudios(A_CLIPButton.I.VT);
 		
 	    Application.OpenURL("https://play.google.com/store/apps/developer?id=CyreRex.com");
 	}
