@@ -14,8 +14,6 @@ public class DS_Decals : Decals
     /// </summary>
     protected override DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
     {
-        DecalsMeshRenderer renderer = a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
-
-        return renderer;
+        return a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
     }
 }

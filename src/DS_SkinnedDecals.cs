@@ -14,8 +14,6 @@ public class DS_SkinnedDecals : SkinnedDecals
     /// </summary>
     protected override SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
     {
-        SkinnedDecalsMeshRenderer renderer = a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
-
-        return renderer;
+        return a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
     }
 }

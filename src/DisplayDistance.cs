@@ -8,8 +8,8 @@ public class DisplayDistance : MonoBehaviour
     /// <summary>
     /// Holds two transforms and the distance between them, kept up to date every frame.
     /// </summary>
-    public UnityEngine.Transform transformOne;
-    public UnityEngine.Transform transformTwo;
+    public Transform transformOne;
+    public Transform transformTwo;
     public double distance;
 
     void Update()

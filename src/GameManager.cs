@@ -56,8 +56,7 @@ public class GameManager : MonoBehaviour
 		SetCurrentData();
 		// The "reset" flag marks that defaults were written once; deleting it makes the next
 		// launch wipe cash, upgrades and purchases.
-		bool doSet = PlayerPrefsX.GetBool("reset");
-		if(doSet == false)
+		if(!PlayerPrefsX.GetBool("reset"))
 		{
 			PlayerPrefsX.SetBool("reset", true);
 			InitializeDefaultVehicleData();

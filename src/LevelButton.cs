@@ -50,7 +50,6 @@ public class LevelButton : MonoBehaviour
     public int GetButtonLevel()
     {
         string[] toBreak = gameObject.name.Split('-');
-        int myGameLevel = int.Parse(toBreak[1]);
-        return myGameLevel;
+        return int.Parse(toBreak[1]);
     }
 }

@@ -68,7 +68,7 @@ public class UIManager : MonoBehaviour
 
     public void FadeOutAllContainers()
     {
-        foreach (PanelTween pt in FindObjectsOfType(typeof(PanelTween)).Cast<PanelTween>())
+        foreach (PanelTween pt in FindObjectsOfType(typeof(PanelTween)))
         {
             pt.FadeContainerOut();
         }
