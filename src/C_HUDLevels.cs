@@ -100,7 +100,7 @@ public class C_HUDLevels : MonoBehaviour {
 	/// <summary>
 	/// True means locked: SetLevelGroupLockState shows the lock sprite when this returns true.
 	/// </summary>
-	public bool GetGameLevelUnLocked(int levelNumber) {
+	public bool GetGameLevelLocked(int levelNumber) {
 		return PlayerPrefsX.GetBool ("level" + levelNumber);
 	}
 
@@ -109,7 +109,7 @@ public class C_HUDLevels : MonoBehaviour {
 			if (levelButtons [i].gameObject.activeSelf) {
 				LevelButton tempScript = levelButtons [i].GetComponent<LevelButton> ();
 				int tempButtonFileNumber = tempScript.GetButtonLevel ();
-				tempScript.lockSprite.SetActive (GetGameLevelUnLocked (tempButtonFileNumber));
+				tempScript.lockSprite.SetActive (GetGameLevelLocked (tempButtonFileNumber));
 			}
 		}
 	}

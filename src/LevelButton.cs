@@ -30,7 +30,7 @@ public class LevelButton : MonoBehaviour
         // Polls once per frame until the level list reports its buttons are initialized.
         while(!C_HUDLevels.I.buttonsInitialized) { yield return new WaitForEndOfFrame(); }
         
-    	bool myLevelLocked = C_HUDLevels.I.GetGameLevelUnLocked(GetButtonLevel());
+    	bool myLevelLocked = C_HUDLevels.I.GetGameLevelLocked(GetButtonLevel());
     	int myLevelRating = C_HUDLevels.I.GetGameLevelRating(GetButtonLevel());
     	if (lockSprite != null) { lockSprite.SetActive(myLevelLocked); }
         // The rating must not exceed the number of star sprites found, or indexing throws.
