@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 12: audio and mute.
+// Audio and mute.
 public class AudioTests : SceneTest
 {
     private static VolumeTween Audio(string name)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 7: AI drivers; job 8: the car select camera.
+// AI drivers and the car select camera.
 public class DriverTests : SceneTest
 {
     private static Transform Node(Transform path, Vector3 position, float throttle, float brake)

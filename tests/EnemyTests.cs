@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 9: enemy AI.
+// Enemy AI.
 public class EnemyTests : SceneTest
 {
     private readonly Transform target = new GameObject("Player").transform;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 4: the garage.
+// The garage.
 public class GarageTests : SceneTest
 {
     private static GarageManager Garage(int cash)

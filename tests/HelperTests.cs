@@ -6,7 +6,7 @@ using Xunit;
 
 public class Hud : BmbSingleton<Hud> { }
 
-// Job 14: scene helpers; job 15: decals.
+// Scene helpers and decals.
 public class HelperTests : SceneTest
 {
     private static Transform At(string name, Vector3 position)

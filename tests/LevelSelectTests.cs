@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 10: level select.
+// Level select.
 public class LevelSelectTests : SceneTest
 {
     private static C_HUDLevels Levels()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 3: the main menu.
+// The main menu.
 public class MenuTests : SceneTest
 {
     private static MenuManager Menu()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 11: panels and HUD.
+// Panels and HUD.
 public class PanelTests : SceneTest
 {
     private static UIWidget Widget(Component panel) { return panel.GetComponent<UIWidget>(); }

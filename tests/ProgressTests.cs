@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: progress and first launch.
+// Progress and first launch.
 public class ProgressTests : SceneTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 6: race positions.
+// Race positions.
 public class RaceTests : SceneTest
 {
     private readonly Checkpoint checkpoint;

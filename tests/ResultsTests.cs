@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 5: race results.
+// Race results.
 public class ResultsTests : SceneTest
 {
     private static StatsManager Results(int trackCash, int position, int track, int car)

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 2: scene flow and loading screens.
+// Scene flow and loading screens.
 public class SceneFlowTests : SceneTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Job 13: store buttons and links.
+// Store buttons and links.
 public class StoreTests : SceneTest
 {
     [Fact]
